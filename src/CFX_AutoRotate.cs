@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CFX_AutoRotate:MonoBehaviour {
+
+	public Vector3 rotation;
+	public Space space = Space.Self;
+
+	void Update(){
+		// rotation is in degrees per second, scaled by frame time so speed ignores frame rate.
+		transform.Rotate(rotation * Time.deltaTime, space);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ContentButton : MonoBehaviour
+{
+    public int chapterPageIndex;
+}

@@ -1,0 +1,10 @@
+namespace EduUtils.Events
+{
+    public enum MouseEventType
+    {
+        CLICK,
+        ENTER,
+        OVER,
+        EXIT
+    }
+}

@@ -39,41 +39,44 @@ namespace UnityEngine
             return asset;
         }
 
-        public static void Load(string sceneName)
+        /// <summary>Loads a scene between frames.</summary>
+        public static void Load(string sceneName) => InLoop(() =>
         {
-            SceneManagement.SceneManager.LoadScene(sceneName);
-            Frame();
-        }
+            pendingScene = sceneName;
+            LoadNow();
+        });
 
-        /// <summary>One frame: input, Start, Update, coroutines, tweens, async continuations, destroys, scene load.</summary>
-        public static void Frame(Action input = null)
+        static void InLoop(Action action)
         {
             var previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(loop);
-            try
-            {
-                double now = clock.Elapsed.TotalSeconds;
-                Time.deltaTime = (float)Math.Min(now - lastFrame, 1 / 3.0);
-                lastFrame = now;
-                Time.time += Time.deltaTime;
-                Time.frameCount++;
-                if (input != null) Call(input);
-                var behaviours = FindBehaviours();
-                foreach (var b in behaviours.Where(b => !b.started && Live(b))) { b.started = true; Call(b, "Start"); }
-                foreach (var b in behaviours.Where(b => b.started && Live(b))) Call(b, "Update");
-                foreach (var r in routines.ToList())
-                {
-                    if (r.owner == null || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
-                    else if (r.resumeWhen()) Advance(r);
-                }
-                DG.Tweening.Tweener.Step(Time.deltaTime);
-                loop.Run();
-                Input.buttonDown = false;
-                foreach (var d in destroys.Where(d => d.at <= Time.time).ToList()) { destroys.Remove(d); Kill(d.obj); }
-                if (pendingScene != null) LoadNow();
-            }
+            try { action(); }
             finally { SynchronizationContext.SetSynchronizationContext(previous); }
         }
+
+        /// <summary>One frame: input, Start, Update, coroutines, tweens, async continuations, destroys, scene load.</summary>
+        public static void Frame(Action input = null) => InLoop(() =>
+        {
+            double now = clock.Elapsed.TotalSeconds;
+            Time.deltaTime = (float)Math.Min(now - lastFrame, 1 / 3.0);
+            lastFrame = now;
+            Time.time += Time.deltaTime;
+            Time.frameCount++;
+            if (input != null) Call(input);
+            var behaviours = FindBehaviours();
+            foreach (var b in behaviours.Where(b => !b.started && Live(b))) { b.started = true; Call(b, "Start"); }
+            foreach (var b in behaviours.Where(b => b.started && Live(b))) Call(b, "Update");
+            foreach (var r in routines.ToList())
+            {
+                if (r.owner == null || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
+                else if (r.resumeWhen()) Advance(r);
+            }
+            DG.Tweening.Tweener.Step(Time.deltaTime);
+            loop.Run();
+            Input.buttonDown = false;
+            foreach (var d in destroys.Where(d => d.at <= Time.time).ToList()) { destroys.Remove(d); Kill(d.obj); }
+            if (pendingScene != null) LoadNow();
+        });
 
         /// <summary>Runs frames, about sixty a second, for the given seconds of game time.</summary>
         public static void Wait(float seconds)

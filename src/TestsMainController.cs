@@ -66,6 +66,7 @@ public class TestsMainController : MonoBehaviour
         if (textReadScreen != null)
         {
             textReadScreen.OnClose += OnTextViewClose;
+            textReadScreen.textLoadHelper = textLoadHelper;
         }
 
         confirmExitScreen.OnExitConfirm += OnTestExit;
@@ -91,6 +92,7 @@ public class TestsMainController : MonoBehaviour
             currentType = type;
             InterfaceDataHelper.type = type;
             InterfaceDataHelper.capIndex = capIndex;
+            InterfaceDataHelper.setIndex = capIndex;
             InterfaceDataHelper.questionIndex = questionIndex;
 
             // The test ID ends in 2 for MATE and 1 otherwise, so capIndex 3 with MATE gives

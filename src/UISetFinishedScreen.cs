@@ -63,7 +63,7 @@ public class UISetFinishedScreen : UIAbstractScreen
         homeButtonImage.sprite = InterfaceDataHelper.type == TestType.MATE ? mateButtonSprite : roButtonSprite;
         reloadButtonImage.sprite = InterfaceDataHelper.type == TestType.MATE ? mateReloadButtonSprite : roReloadButtonSprite;
         panelImage.sprite = InterfaceDataHelper.type == TestType.MATE ? matePanelSprite : roPanelSprite;
-        // setIndex starts at 1, so set 1 shows setSprites[0]. A value of 0 would throw.
+        // setIndex starts at 1, from the menu or the debug start, so set 1 shows setSprites[0].
         setImage.sprite = setSprites[InterfaceDataHelper.setIndex-1];
         base.Show();
     }  

@@ -94,7 +94,7 @@ namespace UnityEngine
         public Vector2 CalcSize(GUIContent content) => new Vector2(content.text.Length * fontSize * 0.5f, fontSize);
     }
 
-    public enum TextAnchor { UpperLeft, MiddleCenter }
+    public enum TextAnchor { MiddleCenter }
 
     public class SerializeField : Attribute { }
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }

@@ -119,7 +119,7 @@ namespace UnityEngine
                 if (t.eulerAngles.magnitude > 0.01f) line += " rot" + t.eulerAngles;
                 foreach (var c in g.components)
                 {
-                    if (c is TMPro.TMP_Text text) line += $" \"{text.text}\"";
+                    if (c is TMPro.TMP_Text text && text.text != "") line += $" \"{text.text}\"";
                     if (c is Image i) line += Paint(i.sprite, i.color) + (i.material is null ? "" : " material=" + i.material);
                     if (c is SpriteRenderer s) line += Paint(s.sprite, s.color);
                     if (c is Button b && !b.interactable) line += " disabled";

@@ -96,8 +96,8 @@ public static class Scenes
                 setButton.gameObject.AddComponent<Image>();
                 setButton.grayScaleMaterial = grayscale;
             }
+            if (parentName == "UGSInit") parent.AddComponent<UGSInit>().UGSInitComplete += ready => Debug.Log("UGS ready: " + ready);
         }
-        panel.transform.GetChild(2).gameObject.AddComponent<UGSInit>().UGSInitComplete += ready => Debug.Log("UGS ready: " + ready);
     }
 
     static void Tests()

@@ -65,15 +65,16 @@ namespace UnityEngine
         float End => !float.IsNaN(stoppedAt) ? stoppedAt : loop ? float.PositiveInfinity : playedAt + duration;
         public bool isPlaying => !float.IsNaN(playedAt) && Time.time < End;
 
+        ParticleSystem[] Systems(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this };
+
         public void Stop(bool withChildren = true)
         {
-            foreach (var p in withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this })
+            foreach (var p in Systems(withChildren))
                 if (p.isPlaying) p.stoppedAt = Time.time;
         }
 
         public bool IsAlive(bool withChildren = true) =>
-            (withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this })
-                .Any(p => !float.IsNaN(p.playedAt) && Time.time < p.End + p.startLifetime);
+            Systems(withChildren).Any(p => !float.IsNaN(p.playedAt) && Time.time < p.End + p.startLifetime);
     }
 
     public class ScriptableObject : Object
@@ -110,7 +111,8 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             var full = Path.Combine(AppContext.BaseDirectory, "Resources", path);
-            var file = Directory.Exists(Path.GetDirectoryName(full)) ? Directory.GetFiles(Path.GetDirectoryName(full), Path.GetFileName(full) + ".*").FirstOrDefault() : null;
+            var folder = Path.GetDirectoryName(full);
+            var file = Directory.Exists(folder) ? Directory.GetFiles(folder, Path.GetFileName(full) + ".*").FirstOrDefault() : null;
             if (file is null) return null;
             var asset = (Object)Activator.CreateInstance(type, true);
             asset.name = Path.GetFileName(path);

@@ -40,8 +40,8 @@ namespace DG.Tweening
             foreach (var t in running.ToArray())
             {
                 t.elapsed += deltaTime;
-                if (t.target == null) running.Remove(t);
-                if (t.target == null || t.elapsed < t.delay) continue;
+                if (t.target == null) { running.Remove(t); continue; }
+                if (t.elapsed < t.delay) continue;
                 if (!t.started) { t.started = true; if (!t.fromSet) t.from = t.target.localScale; }
                 float k = t.duration > 0 ? Math.Min(1, (t.elapsed - t.delay) / t.duration) : 1;
                 t.target.localScale = Vector3.Lerp(t.from, t.to, t.Eased(k));

@@ -155,8 +155,8 @@ public class AnswerContainer : MonoBehaviour {
             answerButtons[i].transform.DOScale(1f, 0.5f).From(0).SetDelay(i * 0.1f).SetEase(Ease.OutExpo);
         }
 
-        //Set the correct answer button
-        for (int i = 0; i < answerButtons.Length; i++)
+        //Set the correct answer button among the shown ones; hidden buttons keep stale texts
+        for (int i = 0; i < answersTextArray.Count; i++)
         {
             //find the button with the correct text
             var text = answerButtons[i].transform.GetChild(0).GetComponent<TMP_Text>();
@@ -219,8 +219,8 @@ public class AnswerContainer : MonoBehaviour {
         }
 
 
-        //Set the correct answer button
-        for (int i = 0; i < answerButtons.Length; i++)
+        //Set the correct answer button among the shown ones; hidden buttons keep stale sprites
+        for (int i = 0; i < answersSpriteArray.Count; i++)
         {
             //find the button with the correct image
             var image = answerButtons[i].transform.GetChild(0).GetComponent<Image>();

@@ -55,7 +55,7 @@ public class UIDotsViewScreen : UIAbstractScreen
         }
 
         //Wait for all animations to complete
-        await Task.Delay((int)(localCount  * 0.1f) * 1000);
+        await Task.Delay((int)(localCount  * 0.1f * 1000));
     }
 
     /// <summary>

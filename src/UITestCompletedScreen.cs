@@ -36,6 +36,7 @@ public class UITestCompletedScreen : UIAbstractScreen
     IEnumerator ShowCoroutine()
     {
         continueButton.interactable = false;
+        _lockEvents = true;
         // Clearing the onClick listeners leaves Update as the only path to Continue.
         continueButton.onClick.RemoveAllListeners();
         yield return continueButton.transform.DOScale(1, 0.25f).From(0).SetEase(Ease.OutBack).WaitForCompletion();
@@ -59,8 +60,8 @@ public class UITestCompletedScreen : UIAbstractScreen
         if (IsHidden) return;
         if (_lockEvents) return;
 
-        // Any left click with world y at or below 4 continues. _lockEvents stops a second trigger
-        // until the next Show.
+        // Any left click with world y at or below 4 continues. _lockEvents stops a trigger
+        // until Show has scaled the button up.
         if (EDUCam.Instance.attachedCamera.ScreenToWorldPoint(Input.mousePosition).y <= 4f)
         {
             if (Input.GetMouseButtonDown(0))

@@ -67,6 +67,21 @@ public class TestRunTests
     }
 
     [Fact]
+    public void AShorterQuestionIsGradedOnItsShownButtonsNotOnAHiddenLeftoverText()
+    {
+        Play.Test("RO_1");
+        var answers = FindObjectOfType<AnswerContainer>();
+        Play.Until(() => answers.answerButtons[0].gameObject.activeSelf);
+        answers.ShowTextAnswers(new[] { "unu", "doi", "trei", "patru" });
+        string leftover = answers.answersTexts[3].text;
+
+        answers.ShowTextAnswers(new[] { leftover, "cinci" });
+        Host.Press(answers.answerButtons.First(b => b.gameObject.activeSelf && b.GetComponentsInChildren<TMP_Text>()[0].text == leftover).name);
+
+        Assert.Equal(1, ScoreKeeper.Instance.Score);
+    }
+
+    [Fact]
     public void APictureQuestionShowsPicturesAndScores()
     {
         var output = Play.Test("MATE_1");
@@ -88,7 +103,7 @@ public class TestRunTests
         Play.Test("MATE_1");
         var next = FindObjectOfType<UITestCompletedScreen>();
         Play.Answer(false);
-        Play.Until(() => !next.IsHidden);
+        Play.Until(() => !next.IsHidden && next.continueButton.interactable);
 
         Host.Click(0, 0);
 
@@ -101,10 +116,11 @@ public class TestRunTests
     {
         Play.Test("RO_1");
         var finish = FindObjectOfType<UISetFinishedScreen>();
+        var next = FindObjectOfType<UITestCompletedScreen>();
         foreach (bool correct in new[] { true, false, true })
         {
             Play.Answer(correct);
-            Play.Until(() => !FindObjectOfType<UITestCompletedScreen>().IsHidden || !finish.IsHidden);
+            Play.Until(() => (!next.IsHidden && next.continueButton.interactable) || !finish.IsHidden);
             Host.Click(0, 0);
         }
 

@@ -129,7 +129,7 @@ public class TestsMainController : MonoBehaviour
 
         //Init dots view and spawn dots
         dotsViewScreen.Show();
-        dotsViewScreen.SpawnDonts(InterfaceDataHelper.testCount);
+        dotsViewScreen.SpawnDots(InterfaceDataHelper.testCount);
 
         //Init text read
         if (InterfaceDataHelper.type == TestType.RO)

@@ -35,9 +35,8 @@ public class UIDotsViewScreen : UIAbstractScreen
     /// <summary>
     /// Destroys the previous dots, skipping ones already destroyed, then pops in count new dots.
     /// </summary>
-    public async void SpawnDonts(int count)
+    public async void SpawnDots(int count)
     {
-        int localCount = count;
         //Destroy any existing dots
         foreach(Image dot in _dotsList.Where((dot)=>dot != null))
         {
@@ -47,7 +46,7 @@ public class UIDotsViewScreen : UIAbstractScreen
         _dotsList = new List<Image>();
 
         //Spawn the dots
-        for(int i=0;i<localCount; i++)
+        for(int i=0;i<count; i++)
         {
             Image newDot = Instantiate(dotPrefab, dotContainer);
             newDot.transform.DOScale(1, 0.1f).From(0).SetEase(Ease.OutExpo);
@@ -55,7 +54,7 @@ public class UIDotsViewScreen : UIAbstractScreen
         }
 
         //Wait for all animations to complete
-        await Task.Delay((int)(localCount  * 0.1f * 1000));
+        await Task.Delay((int)(count * 0.1f * 1000));
     }
 
     /// <summary>
